@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class FollowTarget : MonoBehaviour {
+
+	/// <summary>
+	/// Assigned from outside; while it is null the object stays where it is.
+	/// </summary>
+	public Transform player;
+
+	public bool grounded;
+
+	private CubeCharacter _character;
+
+	void Start(){
+		
+		// Needs an object tagged "Player" with a CubeCharacter, or Start throws.
+		GameObject _player = GameObject.FindGameObjectWithTag ("Player");
+		_character = _player.GetComponent<CubeCharacter> ();
+
+	}
+
+	void Update () {
+
+		if (player != null) {
+
+			Vector3 playerPos = player.position;
+			playerPos.x = player.position.x;
+			playerPos.y = player.position.y;
+			playerPos.z = player.position.z;
+			this.transform.position = playerPos;
+
+		} 
+
+	}
+
+	/// <summary>
+	/// With two platform triggers overlapping, leaving one sets grounded to false while the other
+	/// is still touched.
+	/// </summary>
+	private void OnTriggerEnter2D(Collider2D col){
+
+		if (col.tag == "Platform") {
+			grounded = true;
+		}
+
+	}
+
+	private void OnTriggerExit2D(Collider2D col){
+
+		if (col.tag == "Platform") {
+			grounded = false;
+		}
+
+	}
+
+}
