@@ -2,6 +2,11 @@ using System;
 using UnityEngine;
 [Serializable]
 public partial class Camera2D : MonoBehaviour {
+    public Transform target;
+    private Transform thisTransform;
+    private Vector2 velocity;
+    public float smoothTimeX;
+    public float smoothTimeY;
     public Camera2D() => (smoothTimeX, smoothTimeY) = (0.3f, 0.3f);
     public virtual void Start() => thisTransform = transform;
     public virtual void Update() {
