@@ -62,7 +62,7 @@ public static class Scenes {
 		player.AddComponent<PlatformCounter> ();
 		TimeRewinder rewinder = player.AddComponent<TimeRewinder> ();
 		Child ("Cube", player, 0f, 0f, "Cube", typeof (CubeRotate), typeof (MeshRenderer));
-		Child ("CameraPoint", player, 0f, 0f, "Untagged", typeof (CameraPoint));
+		Child ("CameraPoint", player, 0f, 0f, "Untagged", typeof (CameraPoint)).transform.rotation = Quaternion.Euler (23.7f, 23.7f, 0f);
 		GameObject shield = new GameObject ("Shield", typeof (MeshRenderer), typeof (DirectionalShield));
 		shield.GetComponent<MeshRenderer> ().enabled = false;
 		shield.transform.position = player.transform.position;

@@ -19,7 +19,10 @@ public abstract class GameTest : IDisposable {
 		}
 	}
 
-	public void Dispose () => Assert.DoesNotContain (Host.lines, line => line.StartsWith ("Exception"));
+	public void Dispose () => Assert.Empty (Host.lines.Where (line => line.StartsWith ("Exception")));
+
+	// Unity's null: true once the object is destroyed.
+	protected static void Gone (UnityEngine.Object obj) => Assert.True (obj == null);
 
 	protected static GameObject Find (string name) => GameObject.Find (name);
 	protected static T Find<T> (string name) => GameObject.Find (name).GetComponent<T> ();

@@ -159,7 +159,6 @@ public class AchievementManager : MonoBehaviour {
 	public void AchivementChest(){
 
 		treasureChest = PlayerPrefs.GetInt("AchTreasure");
-		// Indices 14, 15 and 16 all report the same achievement ID while saving separate flags.
 		if(AchivementUnlocked[14] == 0 && treasureChest >= 5){
 			Social.ReportProgress("YOUR_ACHIEVEMENT_ID_14", 100.0f, (bool success) => {
 				AchivementUnlocked[14] = 1;
@@ -167,13 +166,13 @@ public class AchievementManager : MonoBehaviour {
 			});
 			return;
 		}else if(AchivementUnlocked[15] == 0 && treasureChest >= 15){
-			Social.ReportProgress("YOUR_ACHIEVEMENT_ID_14", 100.0f, (bool success) => {
+			Social.ReportProgress("YOUR_ACHIEVEMENT_ID_15", 100.0f, (bool success) => {
 				AchivementUnlocked[15] = 1;
 				PlayerPrefs.SetInt("AchivementsUnlocked15", 1);
 			});
 			return;
 		}else if(AchivementUnlocked[16] == 0 && treasureChest >= 30){
-			Social.ReportProgress("YOUR_ACHIEVEMENT_ID_14", 100.0f, (bool success) => {
+			Social.ReportProgress("YOUR_ACHIEVEMENT_ID_16", 100.0f, (bool success) => {
 				AchivementUnlocked[16] = 1;
 				PlayerPrefs.SetInt("AchivementsUnlocked16", 1);
 			});

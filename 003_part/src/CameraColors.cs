@@ -42,11 +42,10 @@ public class CameraColors : MonoBehaviour {
 	}
 
 	public void ChangeColor () {
-		// Int range excludes 15, so the value is 0 to 14 and color15 is never chosen.
-		randoValue = Random.Range(0,15);
+		randoValue = Random.Range(0,16);
 		// One reroll only; the same colour can still repeat.
 		if(randoValue == storedValue){
-			randoValue = Random.Range(0,15);
+			randoValue = Random.Range(0,16);
 		}
 		storedValue = randoValue;
 		// The fade starts from the last target, not the colour on screen, so calling mid-fade

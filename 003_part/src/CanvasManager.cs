@@ -177,7 +177,7 @@ public class CanvasManager : MonoBehaviour {
 			achRevive++;
 			PlayerPrefs.SetInt ("AchRevive", achRevive);
 			if (_achievementManager.isConnectedToInternet) {
-				_achievementManager.AchivementPlays ();
+				_achievementManager.AchivementRevive ();
 			}
 			Application.LoadLevel ("AllLevels");
 		}
