@@ -51,7 +51,7 @@ public class MenuTests : GameTest {
 
 		Host.Run (0.6f);
 		Assert.Equal ("50", Find<Text> ("Score").text);
-		Assert.Equal ("2", Find<Text> ("DiamondCost").text);
+		Assert.Equal ("2", Find<CanvasManager> ("Canvas").diamondCostText.text);
 		Assert.NotNull (Find ("SaveStart"));
 	}
 
