@@ -19,7 +19,7 @@ public abstract class GameTest : IDisposable {
 		}
 	}
 
-	public void Dispose () => Assert.Empty (Host.lines.Where (line => line.StartsWith ("Exception")));
+	public void Dispose () => Assert.Equal (new string[0], Host.lines.Where (line => line.StartsWith ("Exception")));
 
 	// Unity's null: true once the object is destroyed.
 	protected static void Gone (UnityEngine.Object obj) => Assert.True (obj == null);

@@ -14,7 +14,6 @@ namespace UnityEngine {
 		}
 
 		public static Vector2 up => new Vector2 (0f, 1f);
-		public static Vector2 zero => new Vector2 (0f, 0f);
 
 		public static Vector2 operator + (Vector2 a, Vector2 b) => new Vector2 (a.x + b.x, a.y + b.y);
 		public static Vector2 operator * (Vector2 a, float d) => new Vector2 (a.x * d, a.y * d);
@@ -34,7 +33,6 @@ namespace UnityEngine {
 			this.z = z;
 		}
 
-		public static Vector3 up => new Vector3 (0f, 1f, 0f);
 		public static Vector3 down => new Vector3 (0f, -1f, 0f);
 		public static Vector3 forward => new Vector3 (0f, 0f, 1f);
 		public static Vector3 zero => new Vector3 (0f, 0f, 0f);
