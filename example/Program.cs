@@ -28,9 +28,9 @@ while (!Host.quit && (line = Console.ReadLine ()) != null) {
 		Host.Hold (words[1]);
 		Host.Run (float.Parse (words[2], CultureInfo.InvariantCulture));
 		Host.Release (words[1]);
-	} else if (GameObject.Find (words[0]) is GameObject target && target != null && words.Length > 1) {
+	} else if (GameObject.Find (words[0]) is GameObject target) {
 		object argument = words.Length < 3 ? null : int.TryParse (words[2], out int number) ? number : words[2];
-		target.SendMessage (words[1], argument);
+		target.SendMessage (words.Length > 1 ? words[1] : "", argument);
 		Host.Frame ();
 	} else {
 		Console.WriteLine ("No object named " + words[0]);
