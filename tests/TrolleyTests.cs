@@ -7,6 +7,7 @@ public class TrolleyTests : GameTest {
 	// for the player, the seat and a GroundCheck at its wheels.
 	static Rigidbody2D Trolley () {
 		Load ("AllLevels");
+		Click ("Player", "StartGame");
 		Host.Run (0.4f);
 		GameObject trolley = Make ("Trolley", 8f, 0.5f, "Trolley");
 		Rigidbody2D body = trolley.AddComponent<Rigidbody2D> ();

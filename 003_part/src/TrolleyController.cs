@@ -59,6 +59,9 @@ public class TrolleyController : MonoBehaviour {
 
 		if (col.tag == "TrolleyEnd" && _cubeCharacter != null) {
 			_cubeCharacter.TrolleyEnd ();
+			// The trolley stops at the trail's end; the player goes on alone.
+			rolling = false;
+			_rigit.velocity = new Vector2 (0f, _rigit.velocity.y);
 		}
 	}
 }
