@@ -30,7 +30,8 @@ public static class Scenes {
 	}
 
 	// A track section: a solid ground, a "Platform" trigger on its top, the next section's spawn
-	// points near its far end, a coin and a power box; a theme's start also holds a "ColorChange" gate.
+	// points near its far end, a coin and a power box; a theme's start also holds a "ColorChange" gate,
+	// from below the ground to far above a jump.
 	public static GameObject Section (string name, bool start) {
 		GameObject section = new GameObject (name, typeof (InstatiateRandPlat));
 		Box (section, SectionLength, 1f, false, SectionLength / 2f, -0.5f);
@@ -41,7 +42,7 @@ public static class Scenes {
 		Box (Child ("Coin", section, SectionLength / 2f, 1f, "Coin", typeof (Coins), typeof (Animator)), 1f, 1f, true);
 		Box (Child ("PowerBox", section, SectionLength * 0.8f, 1f, "Untagged", typeof (PowerBox)), 1f, 1f, true);
 		if (start) {
-			Box (Child ("ColorChange", section, 2f, 2f, "ColorChange", typeof (ChangeColorCamera)), 1f, 10f, true);
+			Box (Child ("ColorChange", section, 2f, 15f, "ColorChange", typeof (ChangeColorCamera)), 1f, 40f, true);
 		}
 		return section;
 	}
@@ -58,6 +59,8 @@ public static class Scenes {
 		player.AddComponent<Rigidbody2D> ().gravityScale = 30f;
 		Box (player, 1f, 1f, false);
 		CubeCharacter character = player.AddComponent<CubeCharacter> ();
+		// The cube stands until the tap to start sets its speed.
+		character.movingSpeed = 0f;
 		Powerups powers = player.AddComponent<Powerups> ();
 		player.AddComponent<PlatformCounter> ();
 		TimeRewinder rewinder = player.AddComponent<TimeRewinder> ();

@@ -68,6 +68,7 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void PauseStopsTimeAndTheExitDialogOpensClosesAndQuits () {
 		Load ("AllLevels");
+		Click ("Player", "StartGame");
 		Transform player = Find ("Player").transform;
 		Click ("Canvas", "PauseButton");
 		Assert.Equal (0f, Time.timeScale);

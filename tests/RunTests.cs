@@ -11,6 +11,10 @@ public class RunTests : GameTest {
 	[Fact]
 	public void TapToStartHidesTheLabelCountsThePlayStartsMusicAndSlidesTheIntro () {
 		Load ("AllLevels");
+		// The cube stands until the tap.
+		Transform player = Find ("Player").transform;
+		Host.Run (1f);
+		Assert.Equal (1f, player.position.x);
 		Click ("Player", "StartGame");
 		Click ("Canvas", "GameStarted");
 		Assert.Null (Find ("Tap to start"));
@@ -21,6 +25,7 @@ public class RunTests : GameTest {
 		Assert.Equal (-400f, canvas._downRect.anchoredPosition.y);
 		Assert.Equal (895f, canvas._brandName.anchoredPosition.y);
 		Assert.Equal (0f, canvas._topRect.anchoredPosition.y);
+		Assert.True (player.position.x > 5f);
 		Assert.NotNull (Find ("Intro"));
 		Host.Run (1f);
 		Assert.Null (Find ("Intro"));
@@ -35,6 +40,7 @@ public class RunTests : GameTest {
 	[Fact]
 	public void ThePlayerRunsAndJumpsFromTheGroundOnly () {
 		Load ("AllLevels");
+		Click ("Player", "StartGame");
 		GameObject player = Find ("Player");
 		Rigidbody2D body = player.GetComponent<Rigidbody2D> ();
 		Host.Run (0.2f);
@@ -76,6 +82,7 @@ public class RunTests : GameTest {
 	[Fact]
 	public void TheTrackIsTenEasySectionsThenAThemeAndEachGatePicksTheNext () {
 		Load ("AllLevels");
+		Click ("Player", "StartGame");
 		Host.Run (0.5f);
 		string[] sections = Sections ();
 		Assert.Equal (20, sections.Length);
@@ -86,9 +93,14 @@ public class RunTests : GameTest {
 		Host.Run (2.5f);
 		Assert.Equal (20, Sections ().Length);
 
+		// The gate's section laid on the player's ground with its gate just ahead: the cube crosses
+		// the gate at the top of a jump, and it counts once.
 		CubeCharacter character = Find<CubeCharacter> ("Player");
-		Find ("ColorChange").transform.position = character.transform.position;
-		Host.Run (2.1f);
+		Transform gate = Find ("ColorChange").transform;
+		gate.parent.position = character.transform.position + new Vector3 (2.8f - gate.localPosition.x, -0.5f);
+		Click ("Player", "JumpTrue");
+		Click ("Player", "JumpFalse");
+		Host.Run (2f);
 		Assert.Equal (10.25f, character.movingSpeed);
 		sections = Sections ();
 		Assert.Equal (30, sections.Length);
@@ -143,6 +155,7 @@ public class RunTests : GameTest {
 	[Fact]
 	public void TouchingABoxAppliesItsPowerShowsItsIconAndRemovesTheBox () {
 		Load ("AllLevels");
+		Click ("Player", "StartGame");
 		Transform player = Find ("Player").transform;
 		PowerBox box = Find<PowerBox> ("PowerBox");
 		Assert.InRange (box.powerSpawn, 1, 9);

@@ -8,7 +8,8 @@ public class ShopTests : GameTest {
 	public void BuyingHidesAndSavesTheButtonAndSelectingKeepsOneOfEachKind () {
 		PlayerPrefs.SetInt ("Coins", 1100);
 		PlayerPrefs.SetInt ("Diamonds", 10);
-		Load ("Shop");
+		Load ("AllLevels");
+		Click ("MainCamera", "Shop");
 		Click ("Shop", "BuyButton", 3);
 		Assert.Null (Find ("BuyButton3"));
 		Assert.Equal (1, Pref ("BuyButton 3"));
