@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's physics, plain: 2D bodies with gravity that land on solid boxes,
 // trigger boxes that report when they begin and stop overlapping, and 3D boxes for rays and
-// triggers. Host.FixedStep runs it.
+// triggers. Host.Frame runs it.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -32,7 +32,7 @@ namespace UnityEngine {
 		public static int targetFrameRate = -1;
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-		// The scene is loaded at the end of the frame.
+		// The scene is loaded at the start of the next frame.
 		public static void LoadLevel (string name) => Host.pendingScene = name;
 
 		public static void Quit () {
