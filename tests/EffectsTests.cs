@@ -137,9 +137,19 @@ public class EffectsTests : GameTest {
 		start.isTrigger = true;
 		Host.Run (0.1f);
 		Assert.False (rewinder.isRewinding);
-		Assert.Equal (0f, rewinder.rewindDuration);
+		Assert.Equal (1f, rewinder.rewindDuration);
 		float stopped = cube.transform.position.x;
 		Host.Run (0.1f);
 		Assert.Equal (stopped, cube.transform.position.x);
+
+		// The refilled power rewinds again.
+		for (int i = 1; i <= 10; i++) {
+			cube.transform.position = new Vector3 (stopped + i, 0f);
+			Host.Frame ();
+		}
+		rewinder.RewindButtonUI ();
+		Host.Run (0.1f);
+		Assert.True (rewinder.rewinding);
+		Assert.True (cube.transform.position.x < stopped + 10f);
 	}
 }

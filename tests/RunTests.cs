@@ -206,5 +206,16 @@ public class RunTests : GameTest {
 				player.transform.localScale.x == 1f && Find ("Cube").transform.localScale.x == 1f, !Find<MeshRenderer> ("Shield").enabled && !Field<bool> (character, "shieldOn"), !Field<bool> (character, "doubleCoins") };
 			Assert.True (off[power - 1], "power " + power);
 		}
+
+		// A score pickup while the shield is held leaves the shield for the gate to undo.
+		Load ("AllLevels");
+		Host.Run (0.4f);
+		Powerups powers = Find<Powerups> ("Player");
+		powers.PowerActivated (5);
+		powers.PowerActivated (7);
+		Find ("ColorChange").transform.position = Find ("Player").transform.position;
+		Host.Run (0.1f);
+		Assert.False (Find<MeshRenderer> ("Shield").enabled);
+		Assert.False (Field<bool> (Find<CubeCharacter> ("Player"), "shieldOn"));
 	}
 }

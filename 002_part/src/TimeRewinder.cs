@@ -90,9 +90,7 @@ public class TimeRewinder : MonoBehaviour {
 		if (other.tag == "Begining"){   
 			rewinding = false;
 			isRewinding = false;
-			// With zero left, a later rewind request ends on its first frame without moving the
-			// character.
-			rewindDuration = 0;
+			rewindDuration = 1f;
 		}
 	}
 	

@@ -37,8 +37,9 @@ public class Powerups : MonoBehaviour {
 
     public void PowerActivated(int PowerNumber)
     {
-        // A new pickup overwrites this, so the gate only undoes the most recent power.
-        powerSelected = PowerNumber;
+        // Only powers 1 to 6 last until the gate; 7 to 9 act at once and keep the held power.
+        if (PowerNumber <= 6)
+            powerSelected = PowerNumber;
 
         if (PowerNumber == 1)
         {
