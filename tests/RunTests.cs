@@ -207,15 +207,19 @@ public class RunTests : GameTest {
 			Assert.True (off[power - 1], "power " + power);
 		}
 
-		// A score pickup while the shield is held leaves the shield for the gate to undo.
-		Load ("AllLevels");
-		Host.Run (0.4f);
-		Powerups powers = Find<Powerups> ("Player");
-		powers.PowerActivated (5);
-		powers.PowerActivated (7);
-		Find ("ColorChange").transform.position = Find ("Player").transform.position;
-		Host.Run (0.1f);
-		Assert.False (Find<MeshRenderer> ("Shield").enabled);
-		Assert.False (Field<bool> (Find<CubeCharacter> ("Player"), "shieldOn"));
+		// A score pickup or a second timed power while the shield is held leaves the shield for the
+		// gate to undo.
+		foreach (int second in new[] { 7, 2 }) {
+			Load ("AllLevels");
+			Host.Run (0.4f);
+			Powerups powers = Find<Powerups> ("Player");
+			powers.PowerActivated (5);
+			powers.PowerActivated (second);
+			Find ("ColorChange").transform.position = Find ("Player").transform.position;
+			Host.Run (0.1f);
+			Assert.False (Find<MeshRenderer> ("Shield").enabled, "then " + second);
+			Assert.False (Field<bool> (Find<CubeCharacter> ("Player"), "shieldOn"), "then " + second);
+			Assert.False (Field<bool> (Find<CubeCharacter> ("Player"), "doubleJump"), "then " + second);
+		}
 	}
 }

@@ -37,7 +37,10 @@ public class Powerups : MonoBehaviour {
 
     public void PowerActivated(int PowerNumber)
     {
-        // Only powers 1 to 6 last until the gate; 7 to 9 act at once and keep the held power.
+        // Only powers 1 to 6 last until the gate, one at a time, so a second one before the gate
+        // is not taken; 7 to 9 act at once and keep the held power.
+        if (PowerNumber <= 6 && powerIsOn)
+            return;
         if (PowerNumber <= 6)
             powerSelected = PowerNumber;
 
