@@ -32,7 +32,7 @@ public class CameraColors : MonoBehaviour {
 	private Vector3 _endPosition;
 	private float _timeStartedLerping;
 	private int storedValue;
-	private int randoValue;
+	private int randomValue;
 
 
 
@@ -42,46 +42,46 @@ public class CameraColors : MonoBehaviour {
 	}
 
 	public void ChangeColor () {
-		randoValue = Random.Range(0,16);
+		randomValue = Random.Range(0,16);
 		// One reroll only; the same colour can still repeat.
-		if(randoValue == storedValue){
-			randoValue = Random.Range(0,16);
+		if(randomValue == storedValue){
+			randomValue = Random.Range(0,16);
 		}
-		storedValue = randoValue;
+		storedValue = randomValue;
 		// The fade starts from the last target, not the colour on screen, so calling mid-fade
 		// makes the colour jump.
 		currentColor = newColor;
-		if(randoValue == 0){
+		if(randomValue == 0){
 			newColor = color0;
-		}else if(randoValue == 1){
+		}else if(randomValue == 1){
 			newColor = color1;
-		}else if(randoValue == 2){
+		}else if(randomValue == 2){
 			newColor = color2;
-		}else if(randoValue == 3){
+		}else if(randomValue == 3){
 			newColor = color3;
-		}else if(randoValue == 4){
+		}else if(randomValue == 4){
 			newColor = color4;
-		}else if(randoValue == 5){
+		}else if(randomValue == 5){
 			newColor = color5;
-		}else if(randoValue == 6){
+		}else if(randomValue == 6){
 			newColor = color6;
-		}else if(randoValue == 7){
+		}else if(randomValue == 7){
 			newColor = color7;
-		}else if(randoValue == 8){
+		}else if(randomValue == 8){
 			newColor = color8;
-		}else if(randoValue == 9){
+		}else if(randomValue == 9){
 			newColor = color9;
-		}else if(randoValue == 10){
+		}else if(randomValue == 10){
 			newColor = color10;
-		}else if(randoValue == 11){
+		}else if(randomValue == 11){
 			newColor = color11;
-		}else if(randoValue == 12){
+		}else if(randomValue == 12){
 			newColor = color12;
-		}else if(randoValue == 13){
+		}else if(randomValue == 13){
 			newColor = color13;
-		}else if(randoValue == 14){
+		}else if(randomValue == 14){
 			newColor = color14;
-		}else if(randoValue == 15){
+		}else if(randomValue == 15){
 			newColor = color15;
 		}
 

@@ -5,13 +5,13 @@ using UnityEngine;
 /// </summary>
 public class CameraPoint : MonoBehaviour {
 	
-	private Transform _cameraPont;
+	private Transform _cameraPoint;
 	private bool goThirdDim;
 	private bool goSecondDim;
 	bool isThirdDimension = true;
 
 	void Awake () {
-		_cameraPont = GetComponent<Transform>();	
+		_cameraPoint = GetComponent<Transform>();	
 	}
 
 	public void ChangeCameraPosition () {

@@ -345,11 +345,11 @@ public class CanvasManager : MonoBehaviour {
 
 	//Revive Timer Start
 	IEnumerator SaveMeScaleUp () {
-		float countdownSameMe = 0f;
-		while (countdownSameMe < 1.1f) {
+		float countdownSaveMe = 0f;
+		while (countdownSaveMe < 1.1f) {
 			yield return new WaitForSeconds (0.01f);
-			_saveMeScale.localScale = new Vector3 (countdownSameMe,countdownSameMe,countdownSameMe);
-			countdownSameMe += 0.1f;
+			_saveMeScale.localScale = new Vector3 (countdownSaveMe,countdownSaveMe,countdownSaveMe);
+			countdownSaveMe += 0.1f;
 		}
 		StartCoroutine (RedBar());
 
@@ -390,20 +390,20 @@ public class CanvasManager : MonoBehaviour {
 
 
 	IEnumerator ExitGameScaleUp () {
-		float countdownGameOver = 0f;
-		while (countdownGameOver < 1.1f) {
+		float countdownExitGame = 0f;
+		while (countdownExitGame < 1.1f) {
 			yield return new WaitForSeconds (0.01f);
-			_exitGame.localScale = new Vector3 (countdownGameOver,countdownGameOver,countdownGameOver);
-			countdownGameOver += 0.1f;
+			_exitGame.localScale = new Vector3 (countdownExitGame,countdownExitGame,countdownExitGame);
+			countdownExitGame += 0.1f;
 		}
 	}
 
 	IEnumerator ExitGameScaleDown () {
-		float countdownGameOver = 1f;
-		while (countdownGameOver > -0.1f) {
+		float countdownExitGame = 1f;
+		while (countdownExitGame > -0.1f) {
 			yield return new WaitForSeconds (0.01f);
-			_exitGame.localScale = new Vector3 (countdownGameOver,countdownGameOver,countdownGameOver);
-			countdownGameOver -= 0.1f;
+			_exitGame.localScale = new Vector3 (countdownExitGame,countdownExitGame,countdownExitGame);
+			countdownExitGame -= 0.1f;
 		}
 
 	}

@@ -39,7 +39,7 @@ public class CubeCharacter : MonoBehaviour {
 	public GameObject deathParticles;
 
 	//grounded
-	FollowTarget _followinTarget;
+	FollowTarget _followTarget;
 
 	bool buttonA = false;
 	float movingSpeedSaved = 10f;
@@ -92,7 +92,7 @@ public class CubeCharacter : MonoBehaviour {
 	void Start () {
 
 		GameObject follow = GameObject.Find ("FollowingPlayer");
-		_followinTarget = follow.GetComponent<FollowTarget> ();
+		_followTarget = follow.GetComponent<FollowTarget> ();
 
 		GameObject cubeCharacter = GameObject.FindGameObjectWithTag ("Cube");
 		_cubeRotate = cubeCharacter.GetComponent<CubeRotate> ();
@@ -156,13 +156,13 @@ public class CubeCharacter : MonoBehaviour {
 		// buttonA blocks a new jump for 0.35 s so a held button does not fire one every frame.
 		if (jumpButton == true && buttonA == false && inTrolley == false) {
 			if (doubleJump == false) {
-				if (_followinTarget.grounded == true) {
+				if (_followTarget.grounded == true) {
 					jumpTouch = true;
 					buttonA = true;
 					StartCoroutine (ResetButtonA ());
 				}
 			} else if (doubleJump == true) {
-				if (_followinTarget.grounded == true) {
+				if (_followTarget.grounded == true) {
 					jumpTouch2 = true;
 					buttonA = true;
  					// A grounded jump arms one extra jump in the air; using it disarms it until
@@ -307,7 +307,7 @@ public class CubeCharacter : MonoBehaviour {
 	IEnumerator DelaySearch () {
 		yield return new WaitForSeconds (0.1f);
 		GameObject follow = GameObject.Find ("FollowingPlayer");
-		_followinTarget = follow.GetComponent<FollowTarget> ();
+		_followTarget = follow.GetComponent<FollowTarget> ();
 
 		GameObject cubeCharacter = GameObject.FindGameObjectWithTag ("Cube");
 		_cubeRotate = cubeCharacter.GetComponent<CubeRotate> ();

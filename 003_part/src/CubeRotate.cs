@@ -7,8 +7,8 @@ public class CubeRotate : MonoBehaviour {
 	private Transform shield;
 	// Use this for initialization
 	void Start () {
-		GameObject gm = GameObject.Find ("Player");
-		_rigit = gm.GetComponent<Rigidbody2D> ();
+		GameObject player = GameObject.Find ("Player");
+		_rigit = player.GetComponent<Rigidbody2D> ();
 		GameObject shieldGo = GameObject.Find ("Shield");
 		shield = shieldGo.GetComponent<Transform> ();
 		shield.transform.parent = this.gameObject.transform;

@@ -522,7 +522,7 @@ public class InstatiateRandPlat : MonoBehaviour {
 
 	}
 
-	IEnumerator DeleayPlatformInst(){
+	IEnumerator DelayPlatformInst(){
 
 		yield return new WaitForSeconds (0.05f);
 		UpdateInstatiate ();

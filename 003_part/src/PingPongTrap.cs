@@ -10,14 +10,14 @@ public class PingPongTrap : MonoBehaviour {
 
 		// Vertical movement goes along local Z, the axis used by the upright-rotated prefabs.
 		if (dirSelect == moveDir.Vertical) {
-			float __speed = Time.deltaTime * speed;
-			transform.Translate (0, 0, __speed);
+			float deltaPosition = Time.deltaTime * speed;
+			transform.Translate (0, 0, deltaPosition);
 		}
 
 		else if (dirSelect == moveDir.Horizontal) {
 			// Horizontal movement is negated, so a positive speed moves it left along local X.
-			float __speed = Time.deltaTime * -speed;
-			transform.Translate (__speed, 0, 0);
+			float deltaPosition = Time.deltaTime * -speed;
+			transform.Translate (deltaPosition, 0, 0);
 		}
 		
 	}

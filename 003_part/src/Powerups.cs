@@ -12,7 +12,7 @@ public class Powerups : MonoBehaviour {
     bool isEntering;
 
     CubeCharacter _player;
-    CameraPoint _camerPoint;
+    CameraPoint _cameraPoint;
     Rigidbody2D _rigit;
     Transform playerScale;
     Transform cubeScale;
@@ -25,7 +25,7 @@ public class Powerups : MonoBehaviour {
 
 	void Start () {
         _player = GetComponent<CubeCharacter>();
-        _camerPoint = GetComponentInChildren<CameraPoint>();
+        _cameraPoint = GetComponentInChildren<CameraPoint>();
         _rigit = GetComponent<Rigidbody2D>();
         playerScale = GetComponent<Transform>();
 
@@ -46,7 +46,7 @@ public class Powerups : MonoBehaviour {
 
         if (PowerNumber == 1)
         {
-            _camerPoint.ChangeCameraPosition();
+            _cameraPoint.ChangeCameraPosition();
             powerIsOn = true;
         }
          else if (PowerNumber == 2)
@@ -125,7 +125,7 @@ public class Powerups : MonoBehaviour {
             // changed.
             if (powerSelected == 1)
             {
-                _camerPoint.ChangeCameraPosition();
+                _cameraPoint.ChangeCameraPosition();
             }
 
             else if (powerSelected == 2)

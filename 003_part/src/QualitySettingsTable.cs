@@ -114,30 +114,30 @@ public class QualitySettingsTable : MonoBehaviour {
    
     IEnumerator SettingsScaleUp()
     {
-        float countdownGameOver = 0;
+        float countdownSettings = 0;
 
         // This takes 11 steps of 0.1 every 0.01 s. Float drift makes the last scale about 1.0, not
         // exactly 1.1.
-        while (countdownGameOver < 1.1f)
+        while (countdownSettings < 1.1f)
         {
             yield return new WaitForSeconds(.01f);
-            this.transform.localScale = new Vector3(countdownGameOver, countdownGameOver, countdownGameOver);
-            countdownGameOver += .1f;
+            this.transform.localScale = new Vector3(countdownSettings, countdownSettings, countdownSettings);
+            countdownSettings += .1f;
         }
     }
 
 
     IEnumerator SettingsScaleDown()
     {
-        float countdownGameOver = 1;
+        float countdownSettings = 1;
 
         // This counts down 1.0, 0.9 and so on for 11 steps. The last scale is near 0, and tiny
         // float leftovers are possible.
-        while (countdownGameOver > -.1f)
+        while (countdownSettings > -.1f)
         {
             yield return new WaitForSeconds(.01f);
-            this.transform.localScale = new Vector3(countdownGameOver, countdownGameOver, countdownGameOver);
-            countdownGameOver -= .1f;
+            this.transform.localScale = new Vector3(countdownSettings, countdownSettings, countdownSettings);
+            countdownSettings -= .1f;
         }
     }
 

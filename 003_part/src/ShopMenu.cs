@@ -127,16 +127,16 @@ public class ShopMenu : MonoBehaviour
     /// diamonds, 96–103 cost 25, 104–109 cost 50 and 110–120 cost 100. Any other index buys nothing
     /// but still refreshes the labels.
     /// </summary>
-    public void BuyButton(int butBtn) {
+    public void BuyButton(int buyBtn) {
 
         //Cubes.
-        if(butBtn >= 0 && butBtn <= 11) {
+        if(buyBtn >= 0 && buyBtn <= 11) {
 
             if(coins >= 50) {
 
-                buyButtons[butBtn].SetActive(false);
+                buyButtons[buyBtn].SetActive(false);
 
-                PlayerPrefs.SetInt("BuyButton " + butBtn, 1);
+                PlayerPrefs.SetInt("BuyButton " + buyBtn, 1);
 
                 coins -= 50;
 
@@ -164,13 +164,13 @@ public class ShopMenu : MonoBehaviour
                 _soundManager.NegativeButtonSound();
             }
         }
-        else if (butBtn >= 12 && butBtn <= 52) {
+        else if (buyBtn >= 12 && buyBtn <= 52) {
         
             if (coins >= 100) {
 
-                buyButtons[butBtn].SetActive(false);
+                buyButtons[buyBtn].SetActive(false);
 
-                PlayerPrefs.SetInt("BuyButton " + butBtn, 1);
+                PlayerPrefs.SetInt("BuyButton " + buyBtn, 1);
 
                 coins -= 100;
 
@@ -193,13 +193,13 @@ public class ShopMenu : MonoBehaviour
                 _soundManager.NegativeButtonSound();
             }
         }
-        else if (butBtn >= 53 && butBtn <= 83) {
+        else if (buyBtn >= 53 && buyBtn <= 83) {
 
             if (coins >= 500) {
             
-                buyButtons[butBtn].SetActive(false);
+                buyButtons[buyBtn].SetActive(false);
 
-                PlayerPrefs.SetInt("BuyButton " + butBtn, 1);
+                PlayerPrefs.SetInt("BuyButton " + buyBtn, 1);
 
                 coins -= 500;
 
@@ -222,13 +222,13 @@ public class ShopMenu : MonoBehaviour
                 _soundManager.NegativeButtonSound();
             }
         }
-        else if (butBtn >= 84 && butBtn <= 95) {
+        else if (buyBtn >= 84 && buyBtn <= 95) {
 
             if (diamonds >= 10) {
 
-                buyButtons[butBtn].SetActive(false);
+                buyButtons[buyBtn].SetActive(false);
 
-                PlayerPrefs.SetInt("BuyButton " + butBtn, 1);
+                PlayerPrefs.SetInt("BuyButton " + buyBtn, 1);
 
                 diamonds -= 10;
 
@@ -243,13 +243,13 @@ public class ShopMenu : MonoBehaviour
                 _soundManager.NegativeButtonSound();
             }
         }
-        else if (butBtn >= 96 && butBtn <= 103) {
+        else if (buyBtn >= 96 && buyBtn <= 103) {
 
             if (diamonds >= 25) {
 
-                buyButtons[butBtn].SetActive(false);
+                buyButtons[buyBtn].SetActive(false);
 
-                PlayerPrefs.SetInt("BuyButton " + butBtn, 1);
+                PlayerPrefs.SetInt("BuyButton " + buyBtn, 1);
 
                 diamonds -= 25;
 
@@ -264,13 +264,13 @@ public class ShopMenu : MonoBehaviour
                 _soundManager.NegativeButtonSound();
             }
         }
-        else if (butBtn >= 104 && butBtn <= 109) {
+        else if (buyBtn >= 104 && buyBtn <= 109) {
 
             if (diamonds >= 50) {
 
-                buyButtons[butBtn].SetActive(false);
+                buyButtons[buyBtn].SetActive(false);
 
-                PlayerPrefs.SetInt("BuyButton " + butBtn, 1);
+                PlayerPrefs.SetInt("BuyButton " + buyBtn, 1);
 
                 diamonds -= 50;
 
@@ -285,13 +285,13 @@ public class ShopMenu : MonoBehaviour
                 _soundManager.NegativeButtonSound();
             }
         }
-        else if (butBtn >= 110 && butBtn <= 120) {
+        else if (buyBtn >= 110 && buyBtn <= 120) {
 
             if (diamonds >= 100) {
 
-                buyButtons[butBtn].SetActive(false);
+                buyButtons[buyBtn].SetActive(false);
 
-                PlayerPrefs.SetInt("BuyButton " + butBtn, 1);
+                PlayerPrefs.SetInt("BuyButton " + buyBtn, 1);
 
                 diamonds -= 100;
 
@@ -311,16 +311,16 @@ public class ShopMenu : MonoBehaviour
         diamondsText.text = diamonds.ToString();
     }//BuyButton.
 
-    public void BuySmokeButton(int butBtn) {
+    public void BuySmokeButton(int buyBtn) {
 
         // Trails 0–5 cost 500 coins and count toward "AchSpend". Trails 6–11 cost 10 diamonds.
-        if (butBtn >= 0 && butBtn <= 5) {
+        if (buyBtn >= 0 && buyBtn <= 5) {
 
             if (coins >= 500) {
 
-                buySmokeButtons[butBtn].SetActive(false);
+                buySmokeButtons[buyBtn].SetActive(false);
 
-                PlayerPrefs.SetInt("BuySmoke" + butBtn, 1);
+                PlayerPrefs.SetInt("BuySmoke" + buyBtn, 1);
 
                 coins -= 500;
 
@@ -343,13 +343,13 @@ public class ShopMenu : MonoBehaviour
                 _soundManager.NegativeButtonSound();
             }
         }
-        else if (butBtn >= 6 && butBtn <= 11) {
+        else if (buyBtn >= 6 && buyBtn <= 11) {
 
             if (diamonds >= 10) {
 
-                buySmokeButtons[butBtn].SetActive(false);
+                buySmokeButtons[buyBtn].SetActive(false);
 
-                PlayerPrefs.SetInt("BuySmoke" + butBtn, 1);
+                PlayerPrefs.SetInt("BuySmoke" + buyBtn, 1);
 
                 diamonds -= 10;
 
