@@ -42,16 +42,14 @@ public class CameraPoint : MonoBehaviour {
 		}
 
 		if(goThirdDim){
-			Quaternion desiredRotation;
-			desiredRotation = Quaternion.Euler(23.7f, 23.7f, 0f);
+			Quaternion desiredRotation = Quaternion.Euler(23.7f, 23.7f, 0f);
 			// A t of 10 is clamped to 1 by Slerp, so the rotation snaps in one frame rather than
 			// easing.
 			transform.rotation = Quaternion.Slerp(transform.rotation, desiredRotation, 10f);
 		}
 		else if(goSecondDim){
-			Quaternion desiredRotation1;
 			// Flat view is the identity rotation; it is reapplied every frame while selected.
-			desiredRotation1 = Quaternion.Euler(0f, 0f,0f);
+			Quaternion desiredRotation1 = Quaternion.Euler(0f, 0f,0f);
             transform.rotation = Quaternion.Slerp(transform.rotation, desiredRotation1, 10f);
 		}
 		

@@ -184,8 +184,7 @@ public class CanvasManager : MonoBehaviour {
 	}
 
 	public void SfxOff () {
-		int sfx = 0;
-		sfx = PlayerPrefs.GetInt ("Sfx");
+		int sfx = PlayerPrefs.GetInt ("Sfx");
 		// A stored 1 means muted; the click sound plays only when turning sound back on.
 		if (sfx == 0) {
 			sfxOff.SetActive (true);
@@ -198,8 +197,7 @@ public class CanvasManager : MonoBehaviour {
 	}
 
 	public void MusicOff () {
-		int Music = 0;
-		Music = PlayerPrefs.GetInt ("Music");
+		int Music = PlayerPrefs.GetInt ("Music");
 		if (Music == 0) {
 			musicOff.SetActive (true);
 			PlayerPrefs.SetInt ("Music",1);
@@ -214,10 +212,8 @@ public class CanvasManager : MonoBehaviour {
 	/// Syncs the off icons with the stored flags; any value other than 0 counts as off.
 	/// </summary>
 	void CheckSaves () {
-		int Sfx = 0;
-		int Music = 0;
-		Sfx = PlayerPrefs.GetInt ("Sfx");
-		Music = PlayerPrefs.GetInt ("Music");
+		int Sfx = PlayerPrefs.GetInt ("Sfx");
+		int Music = PlayerPrefs.GetInt ("Music");
 		if (Sfx == 0) {
 			sfxOff.SetActive (false);
 		} else {

@@ -183,7 +183,7 @@ public class CubeCharacter : MonoBehaviour {
 	void FixedUpdate () {
 		if (startGame == true && inTrolley == false) {
 			// Speed is forced each physics step, so only the vertical speed comes from physics.
-			_rigit.velocity = new Vector2 (1f * movingSpeed, _rigit.velocity.y);
+			_rigit.velocity = new Vector2 (movingSpeed, _rigit.velocity.y);
 		}
 
 	}

@@ -25,11 +25,7 @@ public class FollowPosition : MonoBehaviour {
 		// Once the player is destroyed, this follower removes itself instead of staying behind.
 		if (player != null) {
 
-			Vector3 playerPos = player.position;
-			playerPos.x = player.position.x;
-			playerPos.y = player.position.y;
-			playerPos.z = player.position.z;
-			this.transform.position = playerPos;
+			this.transform.position = player.position;
 
 		} else {
 

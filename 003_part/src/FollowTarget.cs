@@ -23,11 +23,7 @@ public class FollowTarget : MonoBehaviour {
 
 		if (player != null) {
 
-			Vector3 playerPos = player.position;
-			playerPos.x = player.position.x;
-			playerPos.y = player.position.y;
-			playerPos.z = player.position.z;
-			this.transform.position = playerPos;
+			this.transform.position = player.position;
 
 		} 
 
