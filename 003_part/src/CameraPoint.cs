@@ -49,7 +49,7 @@ public class CameraPoint : MonoBehaviour {
 		}
 		else if(goSecondDim){
 			// Flat view is the identity rotation; it is reapplied every frame while selected.
-			Quaternion desiredRotation1 = Quaternion.Euler(0f, 0f,0f);
+			Quaternion desiredRotation1 = Quaternion.identity;
             transform.rotation = Quaternion.Slerp(transform.rotation, desiredRotation1, 10f);
 		}
 		

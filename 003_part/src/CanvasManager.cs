@@ -129,7 +129,7 @@ public class CanvasManager : MonoBehaviour {
 
 	//Activates pause screen, and time stop
 	public void PauseButton () {
-		_pauseScale.localScale = new Vector3 (1f, 1f, 1f);
+		_pauseScale.localScale = Vector3.one;
 		gamePaused = true;
 		// A timeScale of 0 also stalls WaitForSeconds, so every coroutine here waits until
 		// PlayGame sets it back to 1.
@@ -140,7 +140,7 @@ public class CanvasManager : MonoBehaviour {
 
 	//unpause
 	public void PlayGame () {
-		_pauseScale.localScale = new Vector3 (0f, 0f, 0f);
+		_pauseScale.localScale = Vector3.zero;
 		gamePaused = false;
 		Time.timeScale = 1f;
 		_soundManager.ButtonSound ();

@@ -141,9 +141,9 @@ public class CubeCharacter : MonoBehaviour {
 			Vector2 jumpVelocity = _rigit.velocity;
 			jumpVelocity.y = 0;
 			_rigit.velocity = jumpVelocity;
-			// The double jump uses a fixed 70, so GravityMod's lower jumpHeight does not apply to
+			// The double jump uses jumpForce, so GravityMod's lower jumpHeight does not apply to
 			// it.
-			_rigit.AddForce (Vector2.up * 70, ForceMode2D.Impulse);
+			_rigit.AddForce (Vector2.up * jumpForce, ForceMode2D.Impulse);
 			_cubeRotate.Reset2 ();
 			jumpTouch2 = false;
 			_score.ScoreIncrease ();

@@ -50,7 +50,7 @@ public class InstatiateLevels : MonoBehaviour
 		else if(_platformManager.platformRange == 5)
 		{
 			int platSpot = Random.Range(0, positions.Length);
-			int platSpawn = Random.Range(0, 5);
+			int platSpawn = Random.Range(0, levelNames.Length);
 			
 			Instantiate(Resources.Load(levelNames[platSpawn]), positions[platSpot].position, Quaternion.Euler(270,0,0));
 		}
